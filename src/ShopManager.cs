@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class ShopManager : MonoBehaviour
+{
+
+	
+	void Start ()
+    {
+	
+	}
+	
+	
+	void Update ()
+    {
+	
+	}
+}

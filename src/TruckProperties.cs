@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TruckProperties : MonoBehaviour
+{
+	public CameraProperties cameraProperties;
+	public EngineProperties engineProperties;
+}

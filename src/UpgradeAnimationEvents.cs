@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UpgradeAnimationEvents : MonoBehaviour
+{		
+	public void StopAnimation()
+	{
+		this.animation["GarageCamHolder"].speed = 0f;
+	}	
+}
