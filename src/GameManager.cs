@@ -472,6 +472,7 @@ private SaveManager saveManger;
 	
 	void InstantiateGamePlugins()
 	{
+		Unibiller.onBillerReady += onBillerReady;
 		Unibiller.Initialise(null);
 	}
 	
@@ -571,7 +572,7 @@ private SaveManager saveManger;
 	private void CloudLoadingIsDone(LoadMessages error)
 	{
 		cloudSaveManager.onCloudLoadingDone -= CloudLoadingIsDone;
-		if (error == LoadMessages.LOAD_OK)
+		if (error == LoadMessages.SUCCESS)
 		{
 			saveLoaded = true;
 		}
@@ -584,7 +585,7 @@ private SaveManager saveManger;
 	private void LocalLoadingIsDone(LoadMessages error)
 	{
 		saveManger.onLoadingDone -=LocalLoadingIsDone;
-		if (error == LoadMessages.LOAD_OK)
+		if (error == LoadMessages.SUCCESS)
 		{
 			saveLoaded = true;
 		}

@@ -374,7 +374,7 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 
 	private void ShowTutorial () {
 		inGameInterface.DisableButtons();
-		loader.LoadPopup(PopupNames.Tutorial_Popup.ToString());
+		loader.LoadPopup(PopupNames.Tutorial_Popup.ToString(), inGameInterfaceGo);
 	}
 
 	public void InitializareInterfata(){
@@ -616,9 +616,9 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 			if (selectedLevel == gameStatus.nrOfTotalleveles) {
 				GameComplete();			
 			} else if(isSpecialLevel){
-				loader.LoadPopup(PopupNames.LevelCompletedSpecial_Popup.ToString ());
+				loader.LoadPopup(PopupNames.LevelCompletedSpecial_Popup.ToString (), null);
 			} else {
-				loader.LoadPopup(PopupNames.LevelCompleted_Popup.ToString ());
+				loader.LoadPopup(PopupNames.LevelCompleted_Popup.ToString (), null);
 			}
 			UnlockNextWorld ();
 			gameStatus.SetDoneCurrentLevelStatus (true);
@@ -629,14 +629,14 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 				totalCoins += intermediaryCoins;
 				coinsAchievedPerLevel = intermediaryCoins;
 				coinsToShowOnLevelComplete = intermediaryCoins;
-				loader.LoadPopup(PopupNames.LevelCompletedSpecial_Popup.ToString ());
+				loader.LoadPopup(PopupNames.LevelCompletedSpecial_Popup.ToString (), null);
 			}else{
 				if (intermediaryCoins > coinsAchievedPerLevel) {
 					totalCoins += intermediaryCoins - coinsAchievedPerLevel;
 					coinsToShowOnLevelComplete = intermediaryCoins - coinsAchievedPerLevel;
 					coinsAchievedPerLevel += intermediaryCoins - coinsAchievedPerLevel;
 				}
-				loader.LoadPopup(PopupNames.LevelCompleted_Popup.ToString ());
+				loader.LoadPopup(PopupNames.LevelCompleted_Popup.ToString (), null);
 			}
 		}
 		SetChangesOnLevelDone();
@@ -754,7 +754,7 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 			Destroy(arrowManager);
 		}
 		Debug.Log("Game Complete");
-		loader.LoadPopup(PopupNames.GameCompleted_Popup.ToString ());
+		loader.LoadPopup(PopupNames.GameCompleted_Popup.ToString (), null);
 	}
 	public void GameOver () {
 		levelFailed = true;
@@ -767,12 +767,12 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 		if(isSpecialLevel){
 			Debug.Log("gameStatus.GetDoneLevelStatus()" + gameStatus.GetDoneLevelStatus());
 			if(gameStatus.GetDoneLevelStatus(selectedLevel) == false){
-				loader.LoadPopup (PopupNames.LevelFailed_Popup.ToString ());
+				loader.LoadPopup (PopupNames.LevelFailed_Popup.ToString (), null);
 			}else{
-				loader.LoadPopup (PopupNames.LevelFailedSpecialLevels_Popup.ToString ());
+				loader.LoadPopup (PopupNames.LevelFailedSpecialLevels_Popup.ToString (), null);
 			}
 		}else{
-			loader.LoadPopup (PopupNames.LevelFailed_Popup.ToString ());
+			loader.LoadPopup (PopupNames.LevelFailed_Popup.ToString (), null);
 		}
 		timeManager.PauseTimer();
 		carManager.onLevelFailed -= GameOver;

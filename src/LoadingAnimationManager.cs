@@ -32,7 +32,7 @@ public class LoadingAnimationManager : MonoBehaviour, ILoadingAnimation
 
     public void LoadPrefab (string graphicForLoad, LoadingDirection direction)
     {
-        if (direction == LoadingDirection.None)
+        if (direction == LoadingDirection.Default)
         {
             dir = Singleton<GameManager>.Instance.defaultDirection;
         }

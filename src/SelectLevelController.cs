@@ -680,6 +680,8 @@ public class SelectLevelController : GenericInterfaceController
                 if (gameStatus.GetLockedLevelStatus(selectedLevel))
                 {
                     Debug.Log("aici dau load la popUp");
+                    gameStatus.SetSelectedLevel(selectedLevel);
+                    LoadPopup(PopupNames.BuyLevelSpecial_Popup.ToString(), gameObject);
                 }
                 else
                 {

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LogoHolder : MonoBehaviour
+{
+	public GameObject logo;
+	public GameObject troopersLogo;
+}

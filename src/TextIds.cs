@@ -1,0 +1,20 @@
+public enum TextIds
+{
+	selectLevel_id,
+	Upgrades_id,
+	owned_id,
+	locked_id,
+	stars_id,
+	star_id,
+	missionCompleted_id,
+	timesOut_id,
+	youNeedUpgrade_id,
+	congratsForBeingAConsumer_id,
+	purchaseSuccessful_id,
+	purchaseCancelled_id,
+	purchaseFailed_id,
+	steeringWheel_id,
+	arrowButtons_id,
+	on_id,
+	off_id
+}
