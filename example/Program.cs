@@ -6,13 +6,41 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
 	static int logSeen;
 
 	static void Main(string[] args)
 	{
-		string save = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_SAVE_DIR") ?? "save";
+		Boot(args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_SAVE_DIR") ?? "save");
+		StandIn.Seconds(2);
+		PrintScreen();
+		string line;
+		while (!StandIn.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0)
+				continue;
+			if (words[0] == "quit")
+				break;
+			Console.WriteLine("> " + line.Trim());
+			try
+			{
+				Run(words);
+			}
+			catch (FormatException)
+			{
+				Console.WriteLine("not a number: " + line.Trim());
+			}
+			PrintScreen();
+		}
+		StandIn.Quit();
+		PrintErrors();
+	}
+
+	// The boot scene: its objects and their inspector values, on a fresh engine that saves in the folder save.
+	public static void Boot(string save)
+	{
 		Directory.CreateDirectory(save);
 		StandIn.Reset(Path.GetFullPath(save));
 
@@ -29,23 +57,6 @@ static class Program
 		game.showTitleScreen = true;
 		game.interfaceToShow = GUIInterfaceNames.TitleScreen;
 		holder.AddComponent<AllSounds>().testSound = Enum.GetNames(typeof(SoundNames)).ToList();
-
-		StandIn.Seconds(2);
-		PrintScreen();
-		string line;
-		while (!StandIn.QuitRequested && (line = Console.ReadLine()) != null)
-		{
-			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			if (words.Length == 0)
-				continue;
-			if (words[0] == "quit")
-				break;
-			Console.WriteLine("> " + line.Trim());
-			Run(words);
-			PrintScreen();
-		}
-		StandIn.Quit();
-		PrintErrors();
 	}
 
 	static void Run(string[] words)
@@ -55,23 +66,8 @@ static class Program
 		{
 			case "tap":
 			case "hold":
-				GameObject button = StandIn.AllObjects.FirstOrDefault(g => g.name == arg && g.activeInHierarchy && g.collider != null && g.collider.enabled);
-				if (button == null)
-				{
+				if (!Tap(arg, words[0] == "hold" && words.Length > 2 ? int.Parse(words[2]) : 0))
 					Console.WriteLine("no button " + arg);
-					return;
-				}
-				int frames = words[0] == "hold" && words.Length > 2 ? int.Parse(words[2]) : 0;
-				IInput input = Singleton<GameManager>.Instance.GetInputManager();
-				input.TriggerButtonDownEvent(button);
-				for (int i = 0; i < Math.Max(frames, 1); i++)
-				{
-					input.TriggerButtonPressedEvent(button, Vector2.zero);
-					if (frames > 0)
-						StandIn.Frame();
-				}
-				input.TriggerButtonUpEvent(button);
-				StandIn.Seconds(2);
 				break;
 			case "key":
 				if (!Enum.TryParse(arg, out KeyCode key))
@@ -92,6 +88,38 @@ static class Program
 			default:
 				Console.WriteLine("unknown command " + words[0]);
 				break;
+		}
+	}
+
+	// Touches the active button NAME with an enabled collider, holds it for frames, releases it and lets the screen settle.
+	public static bool Tap(string name, int frames = 0)
+	{
+		GameObject button = StandIn.AllObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy && g.collider != null && g.collider.enabled);
+		if (button == null)
+			return false;
+		IInput input = Singleton<GameManager>.Instance.GetInputManager();
+		Touch(() => input.TriggerButtonDownEvent(button));
+		for (int i = 0; i < Math.Max(frames, 1); i++)
+		{
+			Touch(() => input.TriggerButtonPressedEvent(button, Vector2.zero));
+			if (frames > 0)
+				StandIn.Frame();
+		}
+		Touch(() => input.TriggerButtonUpEvent(button));
+		StandIn.Seconds(2);
+		return true;
+	}
+
+	// The events come from InputManager.Update in the engine, so an exception in a handler is logged there, not thrown.
+	static void Touch(Action raise)
+	{
+		try
+		{
+			raise();
+		}
+		catch (Exception e)
+		{
+			Debug.LogException(e);
 		}
 	}
 
