@@ -59,6 +59,7 @@ public class SaveManager : ISave<GameProperties>, ISave<GeneralProperties>
         }
         catch
         {
+            fileToSerialize.Close ();
             TriggerLoadingDoneEvent (LoadMessages.ERROR);
         }
 
@@ -145,6 +146,7 @@ public class SaveManager : ISave<GameProperties>, ISave<GeneralProperties>
 		}
 		catch
 		{
+			fileToSerialize.Close ();
 			TriggerLoadingDoneEvent( LoadMessages.ERROR );
 		}
 

@@ -37,7 +37,7 @@ public class SpecialLevelsManager : MonoBehaviour
             {
                 for (int i = 0; i < gameStatus.GetDoneSpecialLevels().Count; i++)
                 {
-                    if (!gameStatus.GetLockedLevelSpecialStatus()[i] && !gameStatus.GetSpecialLevelsUnlockedFromInapps().Contains(gameStatus.GetSpecialLevelsLevelSelect()[i]))
+                    if (!gameStatus.GetLockedLevelStatus(specialLevels[i]) && !gameStatus.GetSpecialLevelsUnlockedFromInapps().Contains(specialLevels[i]))
                     {
                         iHaveASpecialLevel = true;
                         break;

@@ -25,8 +25,9 @@ namespace UnityEngine
 			{
 				List<MethodInfo> list = new List<MethodInfo>();
 				for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-					list.AddRange(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-						.Where(m => m.Name == name && !list.Any(b => b.GetBaseDefinition() == m.GetBaseDefinition())));
+					foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (m.Name == name && !list.Any(b => b.GetBaseDefinition() == m.GetBaseDefinition()))
+							list.Add(m);
 				methods[(type, name)] = found = list.ToArray();
 			}
 			return found;
@@ -109,29 +110,8 @@ namespace UnityEngine
 		{
 			if (obj.destroyed)
 				return;
-			if (obj is GameObject root)
-			{
-				List<GameObject> all = root.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).ToList();
-				if (messages)
-				{
-					foreach (GameObject go in all)
-						foreach (MonoBehaviour b in Behaviours(go))
-							if (b.awakeDone && b.enabled && go.activeInHierarchy && !b.destroyed)
-								Send(b, "OnDisable");
-					foreach (GameObject go in all)
-						foreach (MonoBehaviour b in Behaviours(go))
-							if (b.awakeDone && !b.destroyed)
-								Send(b, "OnDestroy");
-				}
-				foreach (GameObject go in all)
-				{
-					go.destroyed = true;
-					foreach (Component c in go.components)
-						c.destroyed = true;
-					objects.Remove(go);
-				}
-				root.transform.parent?.children.Remove(root.transform);
-			}
+			if (obj is GameObject go)
+				DestroyAll(new[] { go }, messages);
 			else if (obj is Transform)
 				Debug.LogError("Can't destroy Transform component of '" + obj.name + "'.");
 			else if (obj is Component c)
@@ -147,6 +127,31 @@ namespace UnityEngine
 			}
 			else
 				obj.destroyed = true;
+		}
+
+		// Destroys the objects with their children: OnDisable on all, then OnDestroy on all, then they are gone.
+		static void DestroyAll(IEnumerable<GameObject> roots, bool messages)
+		{
+			List<GameObject> all = roots.SelectMany(r => r.GetComponentsInChildren<Transform>(true)).Select(t => t.gameObject).ToList();
+			if (messages)
+			{
+				foreach (GameObject go in all)
+					foreach (MonoBehaviour b in Behaviours(go))
+						if (b.awakeDone && b.enabled && go.activeInHierarchy && !b.destroyed)
+							Send(b, "OnDisable");
+				foreach (GameObject go in all)
+					foreach (MonoBehaviour b in Behaviours(go))
+						if (b.awakeDone && !b.destroyed)
+							Send(b, "OnDestroy");
+			}
+			foreach (GameObject go in all)
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components)
+					c.destroyed = true;
+				objects.Remove(go);
+				go.transform.parent?.children.Remove(go.transform);
+			}
 		}
 
 		static void ForEachStarted(string message)
@@ -222,8 +227,7 @@ namespace UnityEngine
 		{
 			object level = levelToLoad;
 			levelToLoad = null;
-			foreach (GameObject go in objects.Where(o => o.transform.parent == null && !o.keepOnLoad).ToList())
-				DestroyNow(go, true);
+			DestroyAll(objects.Where(o => o.transform.parent == null && !o.keepOnLoad).ToList(), true);
 			Application.SetLevel(level);
 			foreach (GameObject go in objects.ToList())
 				foreach (MonoBehaviour b in Behaviours(go))
@@ -254,10 +258,8 @@ namespace UnityEngine
 
 		internal static void Clear(bool messages)
 		{
-			foreach (GameObject go in objects.Where(o => o.transform.parent == null).ToList())
-				DestroyNow(go, messages);
-			foreach (GameObject go in objects.ToList())
-				DestroyNow(go, messages);
+			DestroyAll(objects.Where(o => o.transform.parent == null).ToList(), messages);
+			DestroyAll(objects.ToList(), false);
 			destroyLater.Clear();
 			pendingStart.Clear();
 			invokes.Clear();

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public static void Log(object message) { Write(message?.ToString() ?? "Null"); }
 		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Write("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message)
 		{
 			StandIn.errors++;
@@ -26,12 +25,8 @@ namespace UnityEngine
 			StandIn.errors++;
 			Write("Exception: " + exception.GetType().Name + ": " + exception.Message + "\n" + exception.StackTrace);
 		}
-		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 		public static void Break() { }
 	}
 
