@@ -30,6 +30,8 @@ public class ArrowManager : MonoBehaviour {
 
 	void Update () {
 
+		if (checkParking.currentNrParking == checkParking.nrOfParkings)
+			return;
 		ArrowPosition (LevelManager.Instance.truckProperties.cameraProperties.offsetArrowY, LevelManager.Instance.truckProperties.cameraProperties.offsetArrowZ);
 		UpdateArrow ();
 		CheckDistance ();
