@@ -1,3 +1,4 @@
+// GameStatus's rules that the jobs' tests do not reach: stars kept best, the world thresholds, clearing every save, special levels.
 using System.Linq;
 using Xunit;
 
@@ -27,22 +28,6 @@ public class GameStatusTests
 		Assert.Equal(1, status.GetTotalLevelsWith3Stars());
 	}
 
-	// The slot screen shows each slot's stars (read from its save) out of all the stars of the game.
-	[Fact]
-	public void SlotScreen_ShowsEachSlotsStarsAsPercentOfAllStars()
-	{
-		GameStatus status = Boot();
-		status.SetCurrentSave(2);
-		status.SetSelectedLevel(0);
-		status.SetStarsAchievedPerLevel(3);
-		status.SaveGameStatus();
-		status.SetCurrentSave(0);
-		TestScene.Tap("PlayButton_TitleScreen");
-		string Progress(int slot) => TestScene.Find("Save_" + slot).transform.FindChild("InfoHolder").FindChild("ProgressNrText").GetComponent<UnityEngine.TextMesh>().text;
-		Assert.Equal("0.00 %", Progress(0));
-		Assert.Equal("1.85 %", Progress(2));
-	}
-
 	// LevelManager opens worlds 2 and 3 at these star counts: they must be reachable by the normal levels before
 	// (special levels give no stars), all the stars make 100 %, and no level is of two kinds (LevelManager logs an error).
 	[Fact]
@@ -57,59 +42,6 @@ public class GameStatusTests
 		int[] kinds = special.Concat(status.GetCheckPointsLevels()).Concat(status.GetLastHourDistribution()).Concat(status.GetConvoiLevels()).ToArray();
 		Assert.Equal(kinds.Length, kinds.Distinct().Count());
 		Assert.Equal(special.Select(l => l - 1), status.GetBeforeSpecialLevels());
-		status.SetCurrentLevel(status.totalLevelsPerWorld);
-		Assert.Equal(1, status.GetCurrentWorld());
-	}
-
-	// RefillPopUp adds 5 and FuelBonusManager what was earned away: the tank never holds more than 5.
-	[Theory]
-	[InlineData(0, 5, 5)]
-	[InlineData(3, 5, 5)]
-	[InlineData(2, 1, 3)]
-	public void AddFuel_IsCappedAtFive(int fuel, int added, int expected)
-	{
-		GameStatus status = Boot();
-		status.SetFuel(fuel);
-		status.AddFuel(added);
-		Assert.Equal(expected, status.GetFuel());
-	}
-
-	// Choosing a slot loads that slot: a new one starts with 5 fuel, no coins, level 1 open and level 2 locked.
-	[Fact]
-	public void SetCurrentSave_LoadsThatSlotsProgress()
-	{
-		GameStatus status = Boot();
-		status.AddCoins(2500);
-		status.AddCoins(-2000);
-		status.SetFuel(1);
-		status.SetLockedLevelStatus(false, 1);
-		status.SaveGameStatus();
-		status.SetCurrentSave(1);
-		Assert.Equal(1, status.GetCurrentSave());
-		Assert.Equal(new object[] { 0, 5, false, true }, new object[] { status.GetTotalCoins(), status.GetFuel(), status.GetLockedLevelStatus(0), status.GetLockedLevelStatus(1) });
-		status.SetCurrentSave(0);
-		Assert.Equal(new object[] { 500, 1, false }, new object[] { status.GetTotalCoins(), status.GetFuel(), status.GetLockedLevelStatus(1) });
-	}
-
-	// Delete on the slot screen empties that slot only; deleting the loaded slot empties what is in play too.
-	[Fact]
-	public void ClearSave_EmptiesOnlyThatSlot()
-	{
-		GameStatus status = Boot();
-		foreach (int slot in new[] { 1, 0 })
-		{
-			status.SetCurrentSave(slot);
-			status.SetSelectedLevel(slot);
-			status.SetStarsAchievedPerLevel(2);
-			status.AddCoins(900);
-			status.SaveGameStatus();
-		}
-		status.ClearSave(1);
-		Assert.Equal(0, status.GetTotalStars(1));
-		Assert.Equal(2, status.GetTotalStars());
-		status.ClearSave(0);
-		Assert.Equal(0, status.GetTotalStars());
-		Assert.Equal(0, status.GetTotalCoins());
 	}
 
 	// GameManager.clearData: the settings go back to their defaults, slot 0 is loaded, and every slot is empty.
@@ -144,7 +76,6 @@ public class GameStatusTests
 			status.SetSelectedLevel(level);
 			status.SetDoneCurrentLevelStatus(true);
 		}
-		Assert.True(status.GetDoneLevelStatus(5));
 		Assert.Equal(new[] { 6 }, status.GetDoneSpecialLevels());
 	}
 
@@ -160,17 +91,5 @@ public class GameStatusTests
 		status.SetLockedLevelSpecialStatus(true);
 		Assert.False(status.GetLockedLevelStatus(13));
 		Assert.Equal(8, status.GetLockedLevelSpecialStatus().Count(l => l));
-	}
-
-	// The unlock-all pack is a general setting: any slot loaded after it has every special level open and done.
-	[Fact]
-	public void UnlockAllPack_OpensTheSpecialLevelsOfEverySlotLoaded()
-	{
-		GameStatus status = Boot();
-		status.SetIsAllLocked(false);
-		status.SaveGameStatus();
-		status.SetCurrentSave(1);
-		Assert.DoesNotContain(true, status.GetLockedLevelSpecialStatus());
-		Assert.Equal(status.GetSpecialLevelsLevelSelect(), status.GetDoneSpecialLevels().OrderBy(l => l));
 	}
 }

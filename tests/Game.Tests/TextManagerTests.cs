@@ -10,12 +10,6 @@ public class TextManagerTests
 		return Singleton<GameManager>.Instance.GetTextmanager();
 	}
 
-	[Fact]
-	public void GetText_GivesTheTextOfTheIdInTheCurrentLanguage()
-	{
-		Assert.Equal("Select Level", Boot().GetText("selectLevel_id"));
-	}
-
 	// An id missing from the table, or a language the table has no column for, is an exception naming the id.
 	[Theory]
 	[InlineData(SuportedLanguages.EN, "noSuchText_id", "noSuchText_id was not found in xml")]
@@ -50,24 +44,20 @@ public class TextManagerTests
 		}
 	}
 
-	// A text wider or taller than its collider is wrapped between words at the collider's width and shrunk until it
-	// fits (0.001 a try); a text that fits is kept as it is.
+	// Beyond the wrapping (TextTests): a text taller than its collider is shrunk 0.001 at a time, just until it fits.
 	[Fact]
-	public void GetTextToMatchCollider_WrapsAndShrinksTheTextIntoTheCollider()
+	public void GetTextToMatchCollider_ShrinksATallTextJustUntilItFits()
 	{
 		IMultilanguage texts = Boot();
 		TextMesh mesh = new GameObject("Story_Text").AddComponent<TextMesh>();
 		mesh.characterSize = 0.1f;
-		mesh.gameObject.AddComponent<BoxCollider>().size = new Vector3(3, 0.4f, 1);
-
-		texts.GetTextToMatchCollider("selectLevel_id", mesh);
-		Assert.Equal(("Select Level", 0.1f), (mesh.text, mesh.characterSize));
+		Vector3 box = new Vector3(3, 0.4f, 1);
+		mesh.gameObject.AddComponent<BoxCollider>().size = box;
+		bool Fits() => mesh.renderer.bounds.size.x <= box.x && mesh.renderer.bounds.size.y <= box.y;
 
 		texts.GetTextToMatchCollider("storyInLevel0_id", mesh);
-		Bounds text = mesh.renderer.bounds, box = mesh.collider.bounds;
-		Assert.True(text.size.x <= box.size.x && text.size.y <= box.size.y, "text " + text.size + " outside " + box.size);
-		Assert.Contains("\n", mesh.text);
-		Assert.Equal(texts.GetText("storyInLevel0_id"), string.Join(" ", mesh.text.Split(new[] { ' ', '\n' }, StringSplitOptions.RemoveEmptyEntries)));
-		Assert.InRange(mesh.characterSize, 0.0f, 0.099f);
+		Assert.True(Fits(), mesh.renderer.bounds.size + " outside " + box);
+		mesh.characterSize += 0.001f;
+		Assert.False(Fits());
 	}
 }
