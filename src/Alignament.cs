@@ -27,6 +27,10 @@ public class Alignament : MonoBehaviour {
 	   {
 	   		_camera = CameraManager.guiCamera;
 	   }
+		if(_camera == null)
+		{
+			return;
+		}
 		if(positon == AlignPosition.BottomLeft)
 		{
 			Vector3 newBottomLeftSidePosition = _camera.ScreenToWorldPoint(new Vector3(0f , 0f , -_camera.transform.position.z));

@@ -146,9 +146,8 @@ public class AssetsLoaderManager : Singleton<AssetsLoaderManager>, ILoader {
 		if(loadInterface)
 		{			
 			loadInterface = false;
+			continueTransition = true;
 			BeginLoadingInterfaceProcess();
-
-			loadingAnimation.onNegativeTransitionDone += LoadingLevelComplete;
 		}
 		else
 		{

@@ -50,6 +50,10 @@ public abstract class GenericInterfaceController : MonoBehaviour {
 			yield return null;
 		}
 		nrEvenimente ++;
+		if(allWasLoaded)
+		{
+			EnableButtons();
+		}
 		
 		loader.onPopupWasClosed += EnableInterface;
 	}
@@ -102,7 +106,11 @@ public abstract class GenericInterfaceController : MonoBehaviour {
 	{
 		loader.onInterfaceWasLoaded -= AllWasLoaded;
 		nrEvenimente --;
-		EnableButtons();
+		allWasLoaded = true;
+		if(inputManager != null)
+		{
+			EnableButtons();
+		}
 	}
 
 	/// <summary>

@@ -682,6 +682,8 @@ public class SelectLevelController : GenericInterfaceController
                     Debug.Log("aici dau load la popUp");
                     gameStatus.SetSelectedLevel(selectedLevel);
                     LoadPopup(PopupNames.BuyLevelSpecial_Popup.ToString(), gameObject);
+                    levelToLoad = intermediaryLevel;
+                    selectedLevel = intemerdiarySelectedLevel;
                 }
                 else
                 {

@@ -55,7 +55,7 @@ public class SpecialLevelsManager : MonoBehaviour
                     // in-app purchase.
                     if (specialLevels.Count > gameStatus.GetSpecialLevelsUnlockedFromInapps().Count)
                     {
-                        while (gameStatus.GetSpecialLevelsUnlockedFromInapps().Contains(gameStatus.GetUnlockedSpecialLevels()[levelToUnlock]) || attempts > 0)
+                        while (gameStatus.GetSpecialLevelsUnlockedFromInapps().Contains(gameStatus.GetUnlockedSpecialLevels()[levelToUnlock]) && attempts > 0)
                         {
                             levelToUnlock = Random.Range(0, specialLevels.Count);
                             attempts--;

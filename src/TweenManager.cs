@@ -24,7 +24,7 @@ public class TweenManager : ITweenAnimation
         // iTween.EaseType enum.
         tweenData.Add("easetype", easeType);
         tweenData.Add("oncomplete", OnCompleteMethod);
-        tweenData.Add("oncompletetarget", this);
+        tweenData.Add("oncompletetarget", objToTween);
         // With a name, iTween can find this tween again by name later, and an empty name is the
         // default.
         tweenData.Add("name", name);
@@ -93,11 +93,10 @@ public class TweenManager : ITweenAnimation
         // islocal moves or rotates in the parent's space instead of world space.
         tweenData.Add("islocal", isLocal);
         tweenData.Add("oncomplete", OnCompleteMethod);
-        // Without a target, the callback is aimed at this TweenManager, where OnCompleteTween
-        // below only logs.
+        // Without a target, the callback is sent to the tweened object itself.
         if (onCompleteTarget == null)
         {
-            tweenData.Add("oncompletetarget", this);
+            tweenData.Add("oncompletetarget", objToTween);
         }
         else
         {

@@ -34,6 +34,7 @@ public class UpgradesPrefabManager : MonoBehaviour
         // The object's name must contain '_', or indexing [1] throws; "Car_3" gives 3, and text
         // that is not a number gives 0.
         int.TryParse(gameObject.name.Split('_')[1], out carNumber);
+        hasCargo = false;
 
 
 
@@ -104,12 +105,10 @@ public class UpgradesPrefabManager : MonoBehaviour
     {
         for (int i = 0; i < cargoItmes.Length; i++)
         {
-            // Only the first matching item is hidden because the loop stops there, and the others
-            // keep their state.
+            // Every listed item is hidden, and the others keep their state.
             if (System.Array.Exists(_cargoItem, element => element == cargoItmes[i].name))
             {
                 cargoItmes[i].SetActive(false);
-                break;
             }
         }
     }

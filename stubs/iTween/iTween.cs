@@ -1,6 +1,5 @@
 // Stands in for iTween: a component on the target that moves the value in a straight line over "time" after "delay", then sends "oncomplete".
 using System.Collections;
-using System.Reflection;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -141,23 +140,13 @@ public class iTween : MonoBehaviour
 			renderer.material.color = color;
 	}
 
-	// The target is a GameObject, or (from TweenManager) a plain object whose method is called.
+	// The target is a GameObject: the tweened one unless "oncompletetarget" names another.
 	void Complete()
 	{
 		if (!args.Contains("oncomplete"))
 			return;
-		string message = (string)args["oncomplete"];
-		object target = args.Contains("oncompletetarget") ? args["oncompletetarget"] : gameObject;
-		if (target is GameObject go)
-		{
-			if (go != null)
-				go.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);
-		}
-		else
-		{
-			MethodInfo callback = target.GetType().GetMethod(message, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-			if (callback != null)
-				callback.Invoke(target, null);
-		}
+		GameObject target = args.Contains("oncompletetarget") ? (GameObject)args["oncompletetarget"] : gameObject;
+		if (target != null)
+			target.SendMessage((string)args["oncomplete"], null, SendMessageOptions.DontRequireReceiver);
 	}
 }

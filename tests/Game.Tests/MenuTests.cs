@@ -156,8 +156,11 @@ public class MenuTests
 	public void Next_ShowsTheWorldsStoryTheFirstTime_ThenGoesStraightToTheLevel(int level, string story)
 	{
 		string save = ToLevelSelect(level, 5, 0);
+		int loaded = 0;
+		Singleton<GameManager>.Instance.GetAssetLoader().onInterfaceWasLoaded += name => loaded++;
 		TestScene.Tap("NextButton_SelectLevel");
 		Assert.StartsWith(story, TestScene.Text("StoryText"));
+		Assert.Equal(1, loaded);
 		TestScene.Tap("CloseButton_Story");
 		Assert.Equal("Level" + level, Application.loadedLevelName);
 		Assert.Empty(TestScene.Errors);
@@ -168,14 +171,17 @@ public class MenuTests
 		Assert.Equal("Level" + level, Application.loadedLevelName);
 	}
 
+	// A locked special level chosen and cancelled leaves the level shown before it as the one Next checks.
 	[Theory]
-	[InlineData(3, 3, "Garage")]
-	[InlineData(4, 3, "Level3")]
-	[InlineData(4, 4, "Level4")]
-	public void Next_OpensTheGarageOnlyForANewUpgradeNotYetPlayed(int current, int chosen, string scene)
+	[InlineData(3, "Level_3", "Garage")]
+	[InlineData(4, "Level_3", "Level3")]
+	[InlineData(4, "Level_4", "Level4")]
+	[InlineData(3, "Level_6 CancelButton_CancelLevelSpecial", "Garage")]
+	public void Next_OpensTheGarageOnlyForANewUpgradeNotYetPlayed(int current, string chosen, string scene)
 	{
 		ToLevelSelect(current, 5, 0, () => { S.SetStoryScreen(0); Done(Enumerable.Range(0, current).ToArray()); });
-		Taps("Level_" + chosen, "NextButton_SelectLevel");
+		Taps(chosen.Split(' '));
+		TestScene.Tap("NextButton_SelectLevel");
 		Assert.Equal(scene, Application.loadedLevelName);
 		Assert.Equal(scene == "Garage", On("Upgrades"));
 		Assert.Empty(TestScene.Errors);
