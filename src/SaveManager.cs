@@ -105,8 +105,14 @@ public class SaveManager : ISave<GameProperties>, ISave<GeneralProperties>
 		BinaryFormatter bf = new BinaryFormatter ();
 		bf.Binder = new VersionDeserializationBinder ();
 
-		bf.Serialize (fileToSerialize, dataToSave);
-		fileToSerialize.Close ();
+		try
+		{
+			bf.Serialize (fileToSerialize, dataToSave);
+		}
+		finally
+		{
+			fileToSerialize.Close ();
+		}
 	}
 
 	public void SerializeProperties ( GameProperties dataToSave, int saveNumber ) 
@@ -124,7 +130,9 @@ public class SaveManager : ISave<GameProperties>, ISave<GeneralProperties>
 		}
 		catch
 		{
+			fileToSerialize.Close ();
 			Debug.Log (" Serialization error");
+			throw;
 		}
 
 	}

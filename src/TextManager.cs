@@ -202,14 +202,13 @@ public class TextManager : IMultilanguage
 					
 					if (meshWith > mesh.gameObject.collider.bounds.size.x)
 					{
-						_tempString =  text[i] + " "; // new Line
+						_tempString =  text[i] + ""; // new Line
 						
 						_result = _result + "\n" + text[i];
 					}					
 					else
 					{
-						_result = _result + text[i] + " ";			
-						_tempString += " ";
+						_result = _result + text[i] + "";			
 					}			
 				}		
 				mesh.text = _result;			
@@ -229,8 +228,8 @@ public class TextManager : IMultilanguage
 					Vector3 objectEulerAngles = mesh.transform.eulerAngles;
 				
 					mesh.transform.eulerAngles = new Vector3(0, 0, 0);
-					mesh.transform.eulerAngles = objectEulerAngles;
 					float meshWith = mesh.renderer.bounds.size.x;
+					mesh.transform.eulerAngles = objectEulerAngles;
 				
 					if (meshWith > mesh.gameObject.collider.bounds.size.x)
 				    {
@@ -282,14 +281,13 @@ public class TextManager : IMultilanguage
 					
 					if (meshWith > mesh.gameObject.collider.bounds.size.x)
 					{
-						_tempString =  text[i] + " "; // new Line
+						_tempString =  text[i] + ""; // new Line
 						
 						_result = _result + "\n" + text[i];
 					}					
 					else
 					{
-						_result = _result + text[i] + " ";			
-						_tempString += " ";
+						_result = _result + text[i] + "";			
 					}			
 				}		
 				mesh.text = _result;			
@@ -309,8 +307,8 @@ public class TextManager : IMultilanguage
 					Vector3 objectEulerAngles = mesh.transform.eulerAngles;
 				
 					mesh.transform.eulerAngles = new Vector3(0, 0, 0);
-					mesh.transform.eulerAngles = objectEulerAngles;
 					float meshWith = mesh.renderer.bounds.size.x;
+					mesh.transform.eulerAngles = objectEulerAngles;
 				
 					if (meshWith > mesh.gameObject.collider.bounds.size.x)
 				    {

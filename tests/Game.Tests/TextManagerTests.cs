@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -59,5 +60,34 @@ public class TextManagerTests
 		Assert.True(Fits(), mesh.renderer.bounds.size + " outside " + box);
 		mesh.characterSize += 0.001f;
 		Assert.False(Fits());
+	}
+
+	// Japanese and Chinese are wrapped between characters, with no space put in between them.
+	[Theory]
+	[InlineData(SuportedLanguages.JA)]
+	[InlineData(SuportedLanguages.ZH)]
+	public void GetTextToMatchCollider_WrapsJapaneseAndChineseWithoutSpaces(SuportedLanguages language)
+	{
+		const string story = "トラックで荷物を駐車場まで運んでください";
+		IMultilanguage texts = Boot();
+		string table = Path.Combine(AppContext.BaseDirectory, "Resources", "XML", "StoryTestXML.xml");
+		File.WriteAllText(table, "<Languages><SavedTexts><StringItem StringID=\"story_id\" JA=\"" + story + "\" ZH=\"" + story + "\" /></SavedTexts></Languages>");
+		TextMesh mesh = new GameObject("Story_Text").AddComponent<TextMesh>();
+		mesh.characterSize = 0.1f;
+		mesh.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.5f, 10, 1);
+		try
+		{
+			texts.ReadXML("StoryTestXML");
+			texts.SetCurrentLanguage(language);
+			texts.GetTextToMatchCollider("story_id", mesh);
+			Assert.Contains("\n", mesh.text);
+			Assert.Equal(story, mesh.text.Replace("\n", ""));
+		}
+		finally
+		{
+			File.Delete(table);
+			texts.SetCurrentLanguage(SuportedLanguages.EN);
+			texts.ReadXML("GameTextXML");
+		}
 	}
 }
