@@ -161,7 +161,7 @@ public class Bot : MonoBehaviour {
 		if(reverse == true){ currentWaypoint--; }
 		else{ currentWaypoint++; }
 
-		if(currentWaypoint > waypointsHolder.childCount){ currentWaypoint = 0; }
+		if(currentWaypoint >= waypointsHolder.childCount){ currentWaypoint = 0; }
 		if(currentWaypoint < 0){ currentWaypoint = waypointsHolder.childCount-1; }
 
 		for(int i=0; i < waypointsHolder.childCount; i++){

@@ -104,8 +104,8 @@ public class CheckParking : MonoBehaviour
             int nrOfTotalParkings = Singleton<LevelManager>.Instance.getParking.transform.childCount;
             Debug.Log("nrOfTotalParkings"+nrOfTotalParkings);
 
-            int parkingOne = Random.Range(0,nrOfTotalParkings/2-1);
-            int parkingRwo = Random.Range(nrOfTotalParkings/2,nrOfTotalParkings-1);
+            int parkingOne = Random.Range(0,nrOfTotalParkings/2);
+            int parkingRwo = Random.Range(nrOfTotalParkings/2,nrOfTotalParkings);
 
             for(int i = 0 ; i < nrOfTotalParkings ; i++)
             {

@@ -44,11 +44,11 @@ public class DamageBarCheckPoints : MonoBehaviour
 
         Debug.Log("totalScale"+totalScale);
 
-        gameObject.transform.localScale = new Vector3 (totalScale, 1.0f, 1.0f);
-
         if (totalScale > 1) 
         {
             totalScale = 1.0f;
         } 
+
+        gameObject.transform.localScale = new Vector3 (totalScale, 1.0f, 1.0f);
     }
 }

@@ -7,6 +7,7 @@ public class InGameCameraManager : MonoBehaviour
 
     void TriggerAnimationCompleteEvent ()
     {
+        takeFirstRotationValue = false;
         if (onAnimationComplete != null)
         {
             onAnimationComplete();

@@ -751,7 +751,7 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 	}
 	public void GameComplete () {
 		if(arrowManager!= null) {
-			Destroy(arrowManager);
+			Destroy(arrowManager.gameObject);
 		}
 		Debug.Log("Game Complete");
 		loader.LoadPopup(PopupNames.GameCompleted_Popup.ToString (), null);
@@ -761,7 +761,7 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 		inGameInterface.DisableButtons();
 		gameStatus.SetTotalConsecutiveWinLevels(0);
 		if(arrowManager!= null) {
-			Destroy(arrowManager);
+			Destroy(arrowManager.gameObject);
 		}
 		Debug.Log("Game Over");
 		if(isSpecialLevel){

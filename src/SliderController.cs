@@ -35,6 +35,7 @@ public class SliderController : MonoBehaviour
 				referencePedalaJos = GameObject.Find ("PedalaJos");
 				referencePedalaSus = GameObject.Find ("PedalaSus");
 				referenceAccelerationButton = GameObject.Find ("AccelerationButton");
+				initialPozPedala = referencePedala.transform.localPosition;
 				maxUpSliderLength = referencePedalaSus.transform.localPosition.y - initialPozPedala.y;
 				
 				inputManager.onButtonPressed += SlidePressed;
@@ -43,8 +44,10 @@ public class SliderController : MonoBehaviour
 		
 		void OnDestroy ()
 		{
-				inputManager.onButtonPressed -= SlidePressed;
-				inputManager.onButtonUp -= ReleasedButton;
+				if (inputManager != null) {
+						inputManager.onButtonPressed -= SlidePressed;
+						inputManager.onButtonUp -= ReleasedButton;
+				}
 		}
 		
 		void ReleasedButton (GameObject button)

@@ -18,7 +18,7 @@ public class SteeringWheelController : MonoBehaviour
 		internal float steerWheelRotation;
 		
 		float currentSteerWheelRotation;
-		float maxSteerWheelRotation;
+		float maxSteerWheelRotation = 360f;
 		
 		public delegate void ApplySteerWheel (float _steerWheelRotation);
 		
@@ -55,9 +55,11 @@ public class SteeringWheelController : MonoBehaviour
 		
 		void OnDestroy ()
 		{
-				inputManager.onButtonPressed -= WheelPressed;
-				inputManager.onButtonDown -= InitialTouch;
-				inputManager.onButtonUp -= ReleasedButton;
+				if (inputManager != null) {
+						inputManager.onButtonPressed -= WheelPressed;
+						inputManager.onButtonDown -= InitialTouch;
+						inputManager.onButtonUp -= ReleasedButton;
+				}
 		}
 		
 		void Update ()

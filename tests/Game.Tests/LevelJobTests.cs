@@ -1,4 +1,5 @@
 // Jobs 12, 14, 15: game complete, the failed popups of special levels, jackknife, controls, timer, camera view.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -104,6 +105,27 @@ public class LevelJobTests
 		StandIn.Seconds(2);
 		Assert.Equal(0f, Wheel(2).motorTorque);
 		Assert.Equal(0f, Wheel(0).steerAngle, 1);
+		Assert.Empty(TestScene.Errors);
+	}
+
+	// A pedal resting below the middle of its slider stays there, drives forward pressed at the middle, and springs back to its rest.
+	[Fact]
+	public void PedalWorksFromWhereItRests()
+	{
+		LevelScene.Open(1, 2, true);
+		Transform pedal = StandIn.AllObjects.First(g => g.name == "Pedala").transform;
+		pedal.localPosition = new Vector3(0, -0.5f, 0);
+		TestScene.Tap("Button_CheckBG_SteeringWheel");
+		TestScene.Tap("CloseButton_Tutorial_Popup");
+		TestScene.Tap("CloseButton_StoryPopUp");
+		Assert.Equal(-0.5f, pedal.localPosition.y, 2);
+		Vector3 middle = GeneralFunctions.WorldToScreen(pedal.parent.position, CameraManager.guiCamera);
+		Input.TriggerButtonPressedEvent(TestScene.Find("AccelerationButton"), new Vector2(middle.x, middle.y));
+		StandIn.Seconds(1);
+		Assert.True(Wheel(2).motorTorque > 0);
+		Input.TriggerButtonUpEvent(TestScene.Find("AccelerationButton"));
+		StandIn.Seconds(2);
+		Assert.True(pedal.localPosition.y < -0.35f);
 		Assert.Empty(TestScene.Errors);
 	}
 
