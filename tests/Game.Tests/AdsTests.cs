@@ -1,4 +1,4 @@
-// Job 20: banner and interstitial calls reach the ads SDK only while showAds is on.
+// Banner and interstitial calls reach the ads SDK only while showAds is on.
 using System.Linq;
 using UnityEngine;
 using Xunit;

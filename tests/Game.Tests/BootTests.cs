@@ -1,4 +1,4 @@
-// Job 1: boot reaches the title screen, loads settings and slot from the save files, restores purchases.
+// Boot reaches the title screen, loads settings and slot from the save files, restores purchases.
 using System.IO;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// GameStatus's rules that the jobs' tests do not reach: stars kept best, the world thresholds, clearing every save, special levels.
+// GameStatus's rules that the other tests do not reach: stars kept best, the world thresholds, clearing every save, special levels.
 using System.Linq;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs 12-16: a level from LevelManager's Start: parking, level complete and failed, in-game menu, camera settings, tutorial.
+// A level from LevelManager's Start: parking, level complete and failed, in-game menu, camera settings, tutorial.
 using System.Linq;
 using UnityEngine;
 using Xunit;

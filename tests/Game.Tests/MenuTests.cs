@@ -1,4 +1,4 @@
-// Jobs 2 to 11: the menus, reached as a player does, by taps through the game's input manager.
+// The menus, reached as a player does, by taps through the game's input manager.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -149,7 +149,7 @@ public class MenuTests
 		Assert.Empty(TestScene.Errors);
 	}
 
-	// Next shows a world's story once, before its first level (job 11: Close opens the level).
+	// Next shows a world's story once, before its first level (Close opens the level).
 	[Theory]
 	[InlineData(0, "Welcome to Alaska.")]
 	[InlineData(22, "Welcome to Chicago.")]

@@ -1,4 +1,4 @@
-// Job 18: music, effects and engine sounds on the GUICamera's AudioSources follow the volumes and switches.
+// Music, effects and engine sounds on the GUICamera's AudioSources follow the volumes and switches.
 using System.Linq;
 using UnityEngine;
 using Xunit;

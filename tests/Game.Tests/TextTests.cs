@@ -1,4 +1,4 @@
-// Job 19: a LanguageComponent shows its text from the text table, fitted to its collider, and follows language changes.
+// A LanguageComponent shows its text from the text table, fitted to its collider, and follows language changes.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Job 17: a fuel every 30 minutes away; a finished special level unlocked once after 20 minutes.
+// A fuel every 30 minutes away; a finished special level unlocked once after 20 minutes.
 using System;
 using UnityEngine;
 using Xunit;

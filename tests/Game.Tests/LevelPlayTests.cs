@@ -1,9 +1,9 @@
-// Jobs 12, 14, 15: game complete, the failed popups of special levels, jackknife, controls, timer, camera view.
+// Game complete, the failed popups of special levels, jackknife, controls, timer, camera view.
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class LevelJobTests
+public class LevelPlayTests
 {
 	static LevelManager Level { get { return LevelScene.Level; } }
 	static IInput Input { get { return Singleton<GameManager>.Instance.GetInputManager(); } }
