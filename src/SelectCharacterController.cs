@@ -43,7 +43,7 @@ public class SelectCharacterController :  GenericInterfaceController {
             currentStarsSave[i] = gameStatus.GetTotalStars(i);
             save[i] = GameObject.Find("Save" + i);
             progressToShow[i] = save[i].transform.FindChild("Save_" + i).transform.FindChild("InfoHolder").FindChild("ProgressNrText").gameObject.GetComponent<TextMesh>();
-            progressToShow[i].text = ((float)(((float)currentStarsSave[i] / (float)totalStars) * 100)).ToString ("F2") + " %";
+            progressToShow[i].text = (currentStarsSave[i] / totalStars * 100).ToString ("F2") + " %";
         }
     }
 
@@ -100,7 +100,7 @@ public class SelectCharacterController :  GenericInterfaceController {
         gameStatus.ClearSave(saveToDelete);
         totalStars = gameStatus.totalStarsAllGame;
         currentStarsSave = new int[totalSaves];
-        progressToShow[saveToDelete].text = ((float)(((float)currentStarsSave[saveToDelete] / (float)totalStars) * 100)).ToString("F2") + " %";
+        progressToShow[saveToDelete].text = (currentStarsSave[saveToDelete] / totalStars * 100).ToString("F2") + " %";
     }
 
     void CheckSave(string name)
