@@ -76,23 +76,23 @@ public class Alignament : MonoBehaviour {
 
 		if(positon == AlignPosition.BottomLeft)
 		{
-			Vector3 newLeftSidePoz = _camera.ScreenToWorldPoint(new Vector3(0f , 0f , -_camera.transform.position.z));
-			this.gameObject.transform.position = new Vector3(newLeftSidePoz.x , this.gameObject.transform.position.y , this.gameObject.transform.position.z);
+			Vector3 newBottomLeftSidePosition = _camera.ScreenToWorldPoint(new Vector3(0f , 0f , -_camera.transform.position.z));
+			this.gameObject.transform.position = new Vector3(newBottomLeftSidePosition.x , this.gameObject.transform.position.y , this.gameObject.transform.position.z);
 		}
 		if(positon == AlignPosition.BottomRight)
 		{
-			Vector3 newLeftSidePoz = _camera.ScreenToWorldPoint(new Vector3(Screen.width , 0f , -_camera.transform.position.z));
-			this.gameObject.transform.position = new Vector3(newLeftSidePoz.x , this.gameObject.transform.position.y , this.gameObject.transform.position.z);
+			Vector3 newBottomRightSidePosition = _camera.ScreenToWorldPoint(new Vector3(Screen.width , 0f , -_camera.transform.position.z));
+			this.gameObject.transform.position = new Vector3(newBottomRightSidePosition.x , this.gameObject.transform.position.y , this.gameObject.transform.position.z);
 		}
 		if(positon == AlignPosition.TopLeft)
 		{
-			Vector3 newLeftSidePoz = _camera.ScreenToWorldPoint(new Vector3( 0f , Screen.height ,-_camera.transform.position.z));
-			this.gameObject.transform.position = new Vector3(newLeftSidePoz.x , this.gameObject.transform.position.y , this.gameObject.transform.position.z);
+			Vector3 newTopLeftSidePosition = _camera.ScreenToWorldPoint(new Vector3( 0f , Screen.height ,-_camera.transform.position.z));
+			this.gameObject.transform.position = new Vector3(newTopLeftSidePosition.x , this.gameObject.transform.position.y , this.gameObject.transform.position.z);
 		}
 		if(positon == AlignPosition.TopRight)
 		{
-			Vector3 newLeftSidePoz = _camera.ScreenToWorldPoint(new Vector3(Screen.width , Screen.height , -_camera.transform.position.z));
-			this.gameObject.transform.position = new Vector3(newLeftSidePoz.x , this.gameObject.transform.position.y , this.gameObject.transform.position.z);
+			Vector3 newTopRightSidePosition = _camera.ScreenToWorldPoint(new Vector3(Screen.width , Screen.height , -_camera.transform.position.z));
+			this.gameObject.transform.position = new Vector3(newTopRightSidePosition.x , this.gameObject.transform.position.y , this.gameObject.transform.position.z);
 		}
 	}
 	
@@ -100,24 +100,24 @@ public class Alignament : MonoBehaviour {
 	{
 		if(positon == AlignPosition.BottomLeft)
 		{
-			Vector3 newLeftSidePoz = _camera.ScreenToWorldPoint(new Vector3(0f , 0 , -_camera.transform.position.z));
-			this.gameObject.transform.position = newLeftSidePoz;
+			Vector3 newBottomLeftSidePosition = _camera.ScreenToWorldPoint(new Vector3(0f , 0 , -_camera.transform.position.z));
+			this.gameObject.transform.position = newBottomLeftSidePosition;
 		}
 		if(positon == AlignPosition.BottomRight)
 		{
-			Vector3 newLeftSidePoz = _camera.ScreenToWorldPoint(new Vector3(resolution.x , 0f , -_camera.transform.position.z));
-			this.gameObject.transform.position = newLeftSidePoz;
+			Vector3 newBottomRightSidePosition = _camera.ScreenToWorldPoint(new Vector3(resolution.x , 0f , -_camera.transform.position.z));
+			this.gameObject.transform.position = newBottomRightSidePosition;
 		}
 		if(positon == AlignPosition.TopLeft)
 		{
-			Vector3 newLeftSidePoz = _camera.ScreenToWorldPoint(new Vector3( 0f , resolution.y ,-_camera.transform.position.z));
-			this.gameObject.transform.position = newLeftSidePoz;
+			Vector3 newTopLeftSidePosition = _camera.ScreenToWorldPoint(new Vector3( 0f , resolution.y ,-_camera.transform.position.z));
+			this.gameObject.transform.position = newTopLeftSidePosition;
 		}
 		if(positon == AlignPosition.TopRight)
 		{
-			Vector3 newLeftSidePoz = _camera.ScreenToWorldPoint(new Vector3(resolution.x , resolution.y , -_camera.transform.position.z));
-			print ("newLeftSidePosition" + newLeftSidePoz);
-			this.gameObject.transform.position = newLeftSidePoz;
+			Vector3 newTopRightSidePosition = _camera.ScreenToWorldPoint(new Vector3(resolution.x , resolution.y , -_camera.transform.position.z));
+			print ("newLeftSidePosition" + newTopRightSidePosition);
+			this.gameObject.transform.position = newTopRightSidePosition;
 		}
 	}
 }
