@@ -12,13 +12,13 @@ public class ArrowManager : MonoBehaviour {
 	internal bool statusArrow;
 	Component[] arrows;
 
-	public delegate void StatusArrow(bool enabledArrow);
+	public delegate void StatusArrow(bool arrowHidden);
 	
 	public event StatusArrow onStatusArrow;
 	
-	private void TriggerStatusArrowEvent(bool enabledArrow){
+	private void TriggerStatusArrowEvent(bool arrowHidden){
 		if (onStatusArrow != null) {
-			onStatusArrow (enabledArrow);
+			onStatusArrow (arrowHidden);
 		}
 	}
 
