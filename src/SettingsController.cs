@@ -5,7 +5,7 @@ public class SettingsController : GenericInterfaceController
 {
 		bool isSteeringWheel;
 		bool vibrateOn;
-		bool soundOn;
+		bool musicOn;
 		bool fxOn;
 		TextMesh controlText;
 		TextMesh musicText;
@@ -31,7 +31,7 @@ public class SettingsController : GenericInterfaceController
 				vibrateText = GameObject.Find ("VibrateStatusText").GetComponent<TextMesh> ();
 
 				gameStatus.SetCurrentInterface (gameObject.name);
-				soundOn = soundManager.GetMusicStatus ();
+				musicOn = soundManager.GetMusicStatus ();
 				fxOn = soundManager.GetFxStatus ();
 
 				unavailableColor = new Color (1, 1, 1, 0.5f);
@@ -77,18 +77,18 @@ public class SettingsController : GenericInterfaceController
 		
 		void CheckMusic ()
 		{
-				if (soundOn) {
-						soundOn = false;
+				if (musicOn) {
+						musicOn = false;
 						soundManager.SetMusicVolume (0f);
 						gameStatus.SetMusicVolume (0f);
 				} else {
-						soundOn = true;
+						musicOn = true;
 						soundManager.SetMusicVolume (1.0f);
 						gameStatus.SetMusicVolume (1.0f);
 				}
 								
 				CheckButtonStatus ();
-				soundManager.SetMusicStatus (soundOn);
+				soundManager.SetMusicStatus (musicOn);
 		}
 		
 		void CheckFx ()
@@ -162,7 +162,7 @@ public class SettingsController : GenericInterfaceController
 						}
 				}
 				
-				if (soundOn) {
+				if (musicOn) {
 						musicText.text = textManager.GetText (TextIds.on_id.ToString ());
 						musicText.color = Color.green;
 				} else {
