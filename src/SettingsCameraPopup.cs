@@ -8,17 +8,17 @@ public class SettingsCameraPopup : GenericPopup {
 	public override void Start(){
 		base.Start ();
 
-		inputManager.onButtonPressed += HandleOnButtonDown;	
+		inputManager.onButtonPressed += HandleOnButtonPressed;	
 	}
 
 	public override void DisablePopup(){
 
 		base.DisablePopup ();
-		inputManager.onButtonPressed -= HandleOnButtonDown;		
+		inputManager.onButtonPressed -= HandleOnButtonPressed;		
 
 	}
 
-	private void HandleOnButtonDown(GameObject button, Vector2 position){
+	private void HandleOnButtonPressed(GameObject button, Vector2 position){
 		Debug.Log ("HandleOnButtonDown");
 		if (button.name == AllButtons.DistanceButtonNegativ_SettingsCamera_Popup.ToString ()) {
 			Debug.Log ("DistanceBUttonNegativ");
@@ -70,21 +70,21 @@ public class SettingsCameraPopup : GenericPopup {
 	
 	}
 
-	private void ChangeDistance(float i){
+	private void ChangeDistance(float amount){
 	
 		if (LevelManager.Instance.inGameCameraManager.backCameraIsActive == false) {
-			LevelManager.Instance.inGameCameraManager.cameraPropertiesSaves.distance += i;
+			LevelManager.Instance.inGameCameraManager.cameraPropertiesSaves.distance += amount;
 		} else {
-			LevelManager.Instance.inGameCameraManager.cameraPropertiesSaves.reverseDistance += i;
+			LevelManager.Instance.inGameCameraManager.cameraPropertiesSaves.reverseDistance += amount;
 		}
 	}
 
-	private void ChangeHeight(float i){
+	private void ChangeHeight(float amount){
 	
 		if (LevelManager.Instance.inGameCameraManager.backCameraIsActive == false) {
-			LevelManager.Instance.inGameCameraManager.cameraPropertiesSaves.height += i;
+			LevelManager.Instance.inGameCameraManager.cameraPropertiesSaves.height += amount;
 		} else {
-			LevelManager.Instance.inGameCameraManager.cameraPropertiesSaves.reverseHeight += i;
+			LevelManager.Instance.inGameCameraManager.cameraPropertiesSaves.reverseHeight += amount;
 		}
 	}
 
@@ -93,12 +93,12 @@ public class SettingsCameraPopup : GenericPopup {
 		this.transform.localScale = GameObject.Find(gameStatus.GetCurrentInterface()).transform.localScale;
 	}
 
-	private void ChangeRotation(float i){
+	private void ChangeRotation(float amount){
 	
 		if (LevelManager.Instance.inGameCameraManager.backCameraIsActive == false) {
-			LevelManager.Instance.inGameCameraManager.cameraPropertiesSaves.rotation += i;
+			LevelManager.Instance.inGameCameraManager.cameraPropertiesSaves.rotation += amount;
 		} else {
-			LevelManager.Instance.inGameCameraManager.cameraPropertiesSaves.rotationReverse += i;
+			LevelManager.Instance.inGameCameraManager.cameraPropertiesSaves.rotationReverse += amount;
 		}
 	}
 
