@@ -45,7 +45,7 @@ public class SaveManager : ISave<GameProperties>, ISave<GeneralProperties>
 
     GameProperties ISave<GameProperties>.DeserializeProperties (int saveNumber)
     {
-        FileStream fileToSerialize = File.Open (Application.persistentDataPath + "/" + "playerInfoGame" + saveNumber + ".dat", FileMode.Open);
+        FileStream fileToDeserialize = File.Open (Application.persistentDataPath + "/" + "playerInfoGame" + saveNumber + ".dat", FileMode.Open);
         System.Environment.SetEnvironmentVariable ("MONO_REFLECTION_SERIALIZER", "yes");
         BinaryFormatter bf = new BinaryFormatter ();
         bf.Binder = new VersionDeserializationBinder ();
@@ -53,13 +53,13 @@ public class SaveManager : ISave<GameProperties>, ISave<GeneralProperties>
         GameProperties returnValue = new GameProperties ();
         try
         {
-            returnValue = bf.Deserialize (fileToSerialize) as GameProperties;
-            fileToSerialize.Close ();
+            returnValue = bf.Deserialize (fileToDeserialize) as GameProperties;
+            fileToDeserialize.Close ();
             TriggerLoadingDoneEvent (LoadMessages.SUCCESS);
         }
         catch
         {
-            fileToSerialize.Close ();
+            fileToDeserialize.Close ();
             TriggerLoadingDoneEvent (LoadMessages.ERROR);
         }
 
@@ -139,7 +139,7 @@ public class SaveManager : ISave<GameProperties>, ISave<GeneralProperties>
 
     public GeneralProperties DeserializeProperties (int saveNumber ) 
 	{
-		FileStream fileToSerialize = File.Open (Application.persistentDataPath + "/" + "playerInfoGeneral.dat", FileMode.Open);
+		FileStream fileToDeserialize = File.Open (Application.persistentDataPath + "/" + "playerInfoGeneral.dat", FileMode.Open);
 		System.Environment.SetEnvironmentVariable ("MONO_REFLECTION_SERIALIZER", "yes");
 		BinaryFormatter bf = new BinaryFormatter ();
 		bf.Binder = new VersionDeserializationBinder ();
@@ -147,14 +147,14 @@ public class SaveManager : ISave<GameProperties>, ISave<GeneralProperties>
 		GeneralProperties returnValue = new GeneralProperties ();
 		try
 		{
-			returnValue = bf.Deserialize (fileToSerialize) as GeneralProperties;
-			fileToSerialize.Close ();
+			returnValue = bf.Deserialize (fileToDeserialize) as GeneralProperties;
+			fileToDeserialize.Close ();
 			TriggerLoadingDoneEvent( LoadMessages.SUCCESS );
 
 		}
 		catch
 		{
-			fileToSerialize.Close ();
+			fileToDeserialize.Close ();
 			TriggerLoadingDoneEvent( LoadMessages.ERROR );
 		}
 
