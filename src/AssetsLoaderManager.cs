@@ -83,9 +83,9 @@ public class AssetsLoaderManager : Singleton<AssetsLoaderManager>, ILoader {
 	//needed
 	public void LoadPopup(string popupName, GameObject parent)
 	{
-		GameObject buffer = Instantiate(Resources.Load("Popups/" + popupName)) as GameObject;
-		buffer.name = popupName;
-		buffer.GetComponent<GenericPopup>().SetParent(parent);
+		GameObject popup = Instantiate(Resources.Load("Popups/" + popupName)) as GameObject;
+		popup.name = popupName;
+		popup.GetComponent<GenericPopup>().SetParent(parent);
 		Debug.Log("LoadPopUp");
 	}
 	//needed
