@@ -78,11 +78,11 @@ public class SelectCharacterController :  GenericInterfaceController {
         }
     }
 
-    void DeleteSave(string name)
+    void DeleteSave(string buttonName)
     {
         saveToDelete = -1;
 
-        int.TryParse(name.Split('_')[1], out saveToDelete);
+        int.TryParse(buttonName.Split('_')[1], out saveToDelete);
 
         if(saveToDelete == -1)
         {
@@ -103,9 +103,9 @@ public class SelectCharacterController :  GenericInterfaceController {
         progressToShow[saveToDelete].text = (currentStarsSave[saveToDelete] / totalStars * 100).ToString("F2") + " %";
     }
 
-    void CheckSave(string name)
+    void CheckSave(string buttonName)
     {
-        int.TryParse(name.Split('_')[1], out currentSave);
+        int.TryParse(buttonName.Split('_')[1], out currentSave);
 
         if (currentSave == -1)
         {
