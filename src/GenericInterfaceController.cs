@@ -174,29 +174,29 @@ public abstract class GenericInterfaceController : MonoBehaviour {
 		
 	}
 	
-	public virtual void LoadNewInterface (string GUIInterfaceNames, GameObject interfaceToDestroy, bool autotransition, LoadingDirection direction, string graphicForLoad)
+	public virtual void LoadNewInterface (string interfaceName, GameObject interfaceToDestroy, bool autotransition, LoadingDirection direction, string graphicForLoad)
 	{
-		loader.LoadNewInterface(GUIInterfaceNames, interfaceToDestroy, autotransition, direction, graphicForLoad);
+		loader.LoadNewInterface(interfaceName, interfaceToDestroy, autotransition, direction, graphicForLoad);
 	}
 	
-	public virtual void LoadNewScene (string SceneNames, bool autotransition, LoadingDirection direction, string graphicForLoad)
+	public virtual void LoadNewScene (string sceneName, bool autotransition, LoadingDirection direction, string graphicForLoad)
 	{
-		loader.LoadNewScene(SceneNames, autotransition, direction, graphicForLoad);
+		loader.LoadNewScene(sceneName, autotransition, direction, graphicForLoad);
 	}
 	
-	public virtual void LoadInterfaceInNewScene (string SceneNames, string GUIInterfaceNames, bool autotransition, LoadingDirection direction, string graphicForLoad)
+	public virtual void LoadInterfaceInNewScene (string sceneName, string interfaceName, bool autotransition, LoadingDirection direction, string graphicForLoad)
 	{
-		loader.LoadInterfaceInNewScene(SceneNames, GUIInterfaceNames, autotransition, direction, graphicForLoad);
+		loader.LoadInterfaceInNewScene(sceneName, interfaceName, autotransition, direction, graphicForLoad);
 	}
 	
 	/// <summary>
 	/// The buttons stay off until the loader raises onPopupWasClosed with this object as the
 	/// parent.
 	/// </summary>
-	public virtual void LoadPopup (string PopupNames, GameObject parent)
+	public virtual void LoadPopup (string popupName, GameObject parent)
 	{
 		DisableButtons();
-		loader.LoadPopup(PopupNames, parent);
+		loader.LoadPopup(popupName, parent);
 	}
 	
 	
