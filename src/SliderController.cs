@@ -83,8 +83,8 @@ public class SliderController : MonoBehaviour
 						}
                   
 						if (referencePedala.transform.localPosition.y > initialPozPedala.y + 0.1f) {
-								float temp = 1 - ((referencePedalaSus.transform.localPosition.y - referencePedala.transform.localPosition.y) / maxUpSliderLength);
-								acceleration = (float)System.Math.Pow (temp, 1.5);
+								float pedalTravel = 1 - ((referencePedalaSus.transform.localPosition.y - referencePedala.transform.localPosition.y) / maxUpSliderLength);
+								acceleration = (float)System.Math.Pow (pedalTravel, 1.5);
 						}
 				}
 		}
