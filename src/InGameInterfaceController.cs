@@ -330,7 +330,7 @@ public class InGameInterfaceController : GenericInterfaceController
     {
             if (top)
             {
-                Vector3 pos = GeneralFunctions.ScreenToWorld(new Vector2(0f, (float)Screen.height), CameraManager.guiCamera);
+                Vector3 pos = GeneralFunctions.ScreenToWorld(new Vector2(0f, Screen.height), CameraManager.guiCamera);
 
                 top.transform.position = new Vector3(top.transform.position.x, pos.y, top.transform.position.z);
                 this.transform.position = new Vector3(top.transform.position.x, top.transform.position.y - 3.59f*this.transform.localScale.y, top.transform.position.z);
