@@ -58,9 +58,9 @@ public class Car : CarController
 
     public override void Move(UserInput input)
     {
-        var startGame = Singleton<GameManager>.Instance.GetGameStatus().GetCurrentControl();
+        var useSteeringWheel = Singleton<GameManager>.Instance.GetGameStatus().GetCurrentControl();
 
-        if (sliderController != null && startGame)
+        if (sliderController != null && useSteeringWheel)
         {
             if (sliderController.acceleration > 0.1f)
             {
@@ -97,12 +97,12 @@ public class Car : CarController
                 }
             }
         }
-        if (steeringWheelController != null && startGame)
+        if (steeringWheelController != null && useSteeringWheel)
         {
             intermediarySteer = steeringWheelController.steerWheelRotation;
         }
         
-        if (!startGame)
+        if (!useSteeringWheel)
         {
             ////////////////////////////
             /// PLAYER INPUT HANDLING //
