@@ -143,8 +143,8 @@ public class UpgradesController : GenericInterfaceController {
 
 	void SetInitialCameraPosition()
 	{
-		Vector3 toggle = GameObject.Find("Poz_"+requiredCar).transform.position;
-		GameObject.Find("CamHolder").transform.position = toggle;
+		Vector3 cameraPosition = GameObject.Find("Poz_"+requiredCar).transform.position;
+		GameObject.Find("CamHolder").transform.position = cameraPosition;
 	}
 	
 	void DetermineCurrentUpgrade()
@@ -255,7 +255,7 @@ public class UpgradesController : GenericInterfaceController {
 		}
 	}
 	
-	void UpdateChildren(Transform parent, Sprite sprite, bool hideText, string money)
+	void UpdateChildren(Transform parent, Sprite sprite, bool hideText, string infoText)
 	{
 		for(int i=0; i<parent.childCount; i++)
 		{
@@ -280,7 +280,7 @@ public class UpgradesController : GenericInterfaceController {
 					else
 					{
 						parent.GetChild(i).gameObject.SetActive(true);
-						parent.GetChild(i).gameObject.GetComponent<TextMesh>().text = money;
+						parent.GetChild(i).gameObject.GetComponent<TextMesh>().text = infoText;
 					}
 				}
 			}
