@@ -55,7 +55,7 @@ public class InGameInterfaceController : GenericInterfaceController
         }
      
 
-		loader.onPopupWasClosed += AddComponentsOnWheel;
+		loader.onPopupWasClosed += StopListeningToTutorial;
 
         for (int i = 0; i < arrows.Length; i++)
         {
@@ -153,7 +153,7 @@ public class InGameInterfaceController : GenericInterfaceController
         Debug.Log("aici schimb controlul");
     }
 
-    void AddComponentsOnWheel(GameObject parent)
+    void StopListeningToTutorial(GameObject parent)
 	{
         if (tutorialPopUp != null)
         {
