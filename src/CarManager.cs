@@ -19,7 +19,7 @@ public class CarManager : MonoBehaviour
 
     //GameObject
     private bool hitColliders;
-    internal GameObject[] playerPositions;
+    internal GameObject[] parkingPoints;
     private int hitCar;
 
     private GameObject player;
@@ -117,7 +117,7 @@ public class CarManager : MonoBehaviour
             botToFollow = GameObject.Find("BotPositions").transform.FindChild("BotPosition").GetComponent<BotPosition>();
         }
         hitCar = gameStatus.GetTotalHitCars();
-        playerPositions = points;
+        parkingPoints = points;
         if (!Singleton<LevelManager>.Instance.truckHasTrailer)
         {
             marginsCar[0] = wheels.FindChild("Wheel_FR").gameObject;

@@ -84,7 +84,7 @@ public class CheckParking : MonoBehaviour
             yield return null;
         }
 
-        while (carManager.playerPositions == null)
+        while (carManager.parkingPoints == null)
         {
             yield return null;
         }       
