@@ -65,6 +65,6 @@ public class CameraManager : MonoBehaviour
 	
 	public static float GetAspectRatio()
 	{
-		return (float) Screen.width/ (float) Screen.height;
+		return (float) Screen.width/ Screen.height;
 	}
 }

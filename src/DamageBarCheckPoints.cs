@@ -40,7 +40,7 @@ public class DamageBarCheckPoints : MonoBehaviour
 
         Debug.Log("addScaleBar"+addScaleBar);
 
-        totalScale = ((float)addScaleBar) / ((float)totalNrOfParkings);
+        totalScale = (float)addScaleBar / totalNrOfParkings;
 
         Debug.Log("totalScale"+totalScale);
 
