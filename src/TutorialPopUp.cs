@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class TutorialPopUp : GenericPopup {
 
-	GameObject isWheel;
-	GameObject isArrows;
+	GameObject wheelCheckIcon;
+	GameObject arrowsCheckIcon;
 
 	private bool isSteeringWheel;
 
@@ -24,8 +24,8 @@ public class TutorialPopUp : GenericPopup {
 		base.Start();
 
 		isSteeringWheel = gameStatus.GetCurrentControl();
-		isWheel = GameObject.Find ("Button_CheckIcon_SteeringWheel");
-		isArrows = GameObject.Find ("Button_CheckIcon_Arrows");
+		wheelCheckIcon = GameObject.Find ("Button_CheckIcon_SteeringWheel");
+		arrowsCheckIcon = GameObject.Find ("Button_CheckIcon_Arrows");
 		CheckState ();
 
 	}
@@ -68,18 +68,18 @@ public class TutorialPopUp : GenericPopup {
 
 	private void CheckState(){
 		if (isSteeringWheel == true) {
-			isWheel.SetActive (true);
-			isArrows.SetActive (false);
-			isArrows.GetComponent<SpriteRenderer> ().color = Color.white;
+			wheelCheckIcon.SetActive (true);
+			arrowsCheckIcon.SetActive (false);
+			arrowsCheckIcon.GetComponent<SpriteRenderer> ().color = Color.white;
 			arrows.color = Color.white;
-			isWheel.GetComponent<SpriteRenderer> ().color = Color.green;
+			wheelCheckIcon.GetComponent<SpriteRenderer> ().color = Color.green;
 			steeringWheel.color = Color.green;
 		} else {
-			isWheel.SetActive (false);
-			isArrows.SetActive (true);
-			isArrows.GetComponent<SpriteRenderer> ().color = Color.green;
+			wheelCheckIcon.SetActive (false);
+			arrowsCheckIcon.SetActive (true);
+			arrowsCheckIcon.GetComponent<SpriteRenderer> ().color = Color.green;
 			arrows.color = Color.green;
-			isWheel.GetComponent<SpriteRenderer> ().color = Color.white;
+			wheelCheckIcon.GetComponent<SpriteRenderer> ().color = Color.white;
 			steeringWheel.color = Color.white;
 		}
 	}
