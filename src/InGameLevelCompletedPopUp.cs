@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class InGameLevelCompletedPopUp : GenericPopup {
     TextMesh starsShow;
-    TextMesh starsShow1;
+    TextMesh starsLabel;
     int selectedLevel;
     TextMesh titleText, cashText;
 
@@ -12,14 +12,14 @@ public class InGameLevelCompletedPopUp : GenericPopup {
         selectedLevel = gameStatus.GetSelectedLevel ();
         gameStatus.SetLastPopUp (gameObject.name);
         starsShow = GameObject.Find ("StarsText2").GetComponent<TextMesh> ();
-        starsShow1 = GameObject.Find ("StarsText1").GetComponent<TextMesh> ();
+        starsLabel = GameObject.Find ("StarsText1").GetComponent<TextMesh> ();
         
         if (Singleton<LevelManager>.Instance.numberOfStars != 1) {
             starsShow.text =  "" + Singleton<LevelManager>.Instance.numberOfStars;
-            starsShow1.text = textManager.GetText(TextIds.stars_id.ToString());
+            starsLabel.text = textManager.GetText(TextIds.stars_id.ToString());
         } else {
             starsShow.text = "" + Singleton<LevelManager>.Instance.numberOfStars;
-            starsShow1.text = textManager.GetText(TextIds.star_id.ToString());
+            starsLabel.text = textManager.GetText(TextIds.star_id.ToString());
         }
         cashText = GameObject.Find ("CashText2").GetComponent<TextMesh> ();
         Debug.Log("coinsToShowOnLevelComplete"+Singleton<LevelManager>.Instance.coinsToShowOnLevelComplete);
