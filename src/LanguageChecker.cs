@@ -15,7 +15,7 @@ public class LanguageChecker : MonoBehaviour
     private float characterSize;
     public bool autoChangeLanguage = true;
     private bool auto;
-    private int nr;
+    private int languageIndex;
     public int speed = 1;
 
     void Start()
@@ -45,11 +45,11 @@ public class LanguageChecker : MonoBehaviour
 
     private void ChangeLanguage()
     {
-        nr++;
+        languageIndex++;
         // The value wraps after 13, so the cycle runs through 14 enum values: 12, 13, 0, 1 and so
         // on.
-        if (nr > 13) { nr = 0; }
-        TextManager.currentLanguage = (SuportedLanguages)nr;
+        if (languageIndex > 13) { languageIndex = 0; }
+        TextManager.currentLanguage = (SuportedLanguages)languageIndex;
         currentLanguage = TextManager.currentLanguage;
     }
 }
