@@ -393,7 +393,7 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 				damageBarConvoi = GameObject.Find ("HUD_StarBarBar").GetComponent<DamageBarConvoi> (); // The GameObject must have a different name
 			}
 		} else {
-			inGameInterfaceGo = (Instantiate(Resources.Load("Interfaces/InGameInterface")) as GameObject);
+			inGameInterfaceGo = Instantiate(Resources.Load("Interfaces/InGameInterface")) as GameObject;
 			if (inGameInterfaceGo != null) {
 				damageBar = GameObject.Find ("HUD_StarBarBar").GetComponent<DamageBar> (); // The GameObject must have a different name
 			}
@@ -543,7 +543,7 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 		playerGo.rigidbody.isKinematic = true;
 		moveCamera = true;
 
-		if ((bool) GameObject.Find ("SettingsCamera_Popup")) {
+		if (GameObject.Find ("SettingsCamera_Popup")) {
 			Destroy (GameObject.Find ("SettingsCamera_Popup"));
 			
 		}
