@@ -402,9 +402,9 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 		inGameInterfaceGo.name = "InGameInterface";
 	}
 	
-	private void CalculateStars (float calculateStars) {
+	private void CalculateStars (float score) {
 		if(isCheckPointsLevel) {
-			doneParkings = (int) calculateStars;
+			doneParkings = (int) score;
 			
 			if(doneParkings == nrOfTotalParkingCP - 2){
 				numberOfStars = 1;
@@ -414,7 +414,7 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 				numberOfStars = 3;
 			}
 		} else if (isLastHourDistribution){
-			doneParkings = (int) calculateStars;
+			doneParkings = (int) score;
 			
 			if(doneParkings == checkParking.nrOfParkings){
 				numberOfStars = 3;
@@ -425,7 +425,7 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 			}
 		} else if(isConvoiLevel){
 			
-			int nrOfCrashes = (int) calculateStars;
+			int nrOfCrashes = (int) score;
 			Debug.Log("nrOfCrashes" +nrOfCrashes);
 			if(nrOfCrashes == 0){
 				numberOfStars = 3;
@@ -435,7 +435,7 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 				numberOfStars = 1;
 			}
 		} else {
-			scaleBar = calculateStars;
+			scaleBar = score;
 			if (scaleBar >= 0.55) {
 				numberOfStars = 3;
 			}
