@@ -94,7 +94,7 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 	internal bool isLastHourDistribution;
 	private float nrOfCrashes;
 	private bool isSteeringWheel;
-	private int indexLevels;
+	private int levelTypeCount;
 
 	void Start () {
 		AssetsLoaderManager.currentRestarts ++;
@@ -104,7 +104,7 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 	IEnumerator InitializeLevelManager(){
 		Time.timeScale = 1;
 		averageFPS = 0;
-		indexLevels=0;
+		levelTypeCount=0;
 		levelComplete = false;
 		levelFailed = false;
 		
@@ -302,24 +302,24 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 
 		if(checkPointsLevels.Contains(selectedLevel)){
 			isCheckPointsLevel = true;
-			indexLevels ++;
+			levelTypeCount ++;
 		}
 		
 		if(lastHourDistribution.Contains(selectedLevel)){
 			isLastHourDistribution = true;
-			indexLevels ++;
+			levelTypeCount ++;
 		}
 		
 		if(convoiLevels.Contains(selectedLevel)){
 			isConvoiLevel = true;
-			indexLevels ++;
+			levelTypeCount ++;
 		}
 		
 		if(specialLevels.Contains (selectedLevel)){
 			isSpecialLevel = true;
-			indexLevels++;
+			levelTypeCount++;
 		}
-		if(indexLevels>1){
+		if(levelTypeCount>1){
 			Debug.LogError("You have the same number of level in two different types of level");
 		}
 	}
