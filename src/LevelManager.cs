@@ -498,7 +498,7 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 		playerGo.rigidbody.isKinematic = false;
 		doneParkings = currentParking;
 
-		if(isCheckPointsLevel && doneParkings < 4){
+		if(isCheckPointsLevel && doneParkings < nrOfTotalParkingCP){
 			inGameInterfaceCheckPoint.GetExtraTime().SetActive(true);
 			tween.MakeTween(MoveTween.MoveTo, inGameInterfaceCheckPoint.GetExtraTime(),
 				inGameInterfaceCheckPoint.GetTimeHolder().position.x,
