@@ -434,33 +434,33 @@ public class SelectLevelController : GenericInterfaceController
 
         for (int i = 0; i < worldButtonsHolder.childCount; i++)
 		{
-            int nrCurrentWorld = -1;
-            int.TryParse(worldButtonsHolder.GetChild(i).name.Split('_')[1], out nrCurrentWorld);
+            int buttonWorldNr = -1;
+            int.TryParse(worldButtonsHolder.GetChild(i).name.Split('_')[1], out buttonWorldNr);
 
-            if (nrCurrentWorld == currentWorld)
+            if (buttonWorldNr == currentWorld)
             {
                 UpdateChildrenWorld(worldButtonsHolder.GetChild(i), possibleWorldTextures.currentTexture, false, false);
 
-                world[nrCurrentWorld].color = new Color(0.48f, 0.48f, 0.48f);
+                world[buttonWorldNr].color = new Color(0.48f, 0.48f, 0.48f);
             }
 
-            if (nrCurrentWorld < currentWorld)
+            if (buttonWorldNr < currentWorld)
             {
                 UpdateChildrenWorld(worldButtonsHolder.GetChild(i), possibleWorldTextures.doneTexture, false, false);
 
-                world[nrCurrentWorld].color = new Color(0.48f, 0.48f, 0.48f);
+                world[buttonWorldNr].color = new Color(0.48f, 0.48f, 0.48f);
             }
 
-            if (nrCurrentWorld == selectedWorld)
+            if (buttonWorldNr == selectedWorld)
             {
-                world[nrCurrentWorld].color = new Color(1f, 1f, 1f);
+                world[buttonWorldNr].color = new Color(1f, 1f, 1f);
 
                 UpdateChildrenWorld(worldButtonsHolder.GetChild(i), possibleWorldTextures.selectedTexture, false, false);
             }
 
-            if (nrCurrentWorld > currentWorld && nrCurrentWorld != selectedWorld)
+            if (buttonWorldNr > currentWorld && buttonWorldNr != selectedWorld)
             {
-                world[nrCurrentWorld].color = new Color(0.48f, 0.48f, 0.48f);
+                world[buttonWorldNr].color = new Color(0.48f, 0.48f, 0.48f);
 
                 UpdateChildrenWorld(worldButtonsHolder.GetChild(i), possibleWorldTextures.lockedTexture, false, false);
             }
@@ -481,13 +481,13 @@ public class SelectLevelController : GenericInterfaceController
                 int.TryParse(levelButtonsHolder.GetChild(i).name.Split('_')[1], out buttonNr);
                 buttonNr = selectedWorld * gameStatus.totalLevelsPerWorld + buttonNr;
 
-                int auxStars = gameStatus.GetStarsAchievedPerLevel(buttonNr);
+                int starsAchieved = gameStatus.GetStarsAchievedPerLevel(buttonNr);
            
                 bool isLocked = gameStatus.GetLockedLevelStatus(buttonNr);
 
                 if (buttonNr == currentLevel)
                 {
-                    if (auxStars != 0)
+                    if (starsAchieved != 0)
                     {
                         UpdateChildren(levelButtonsHolder.GetChild(i), possibleLevelTextures.doneTexture, false, true, false);
                     }
