@@ -7,5 +7,5 @@ public interface IMultilanguage
 	void ReadXML(string xmlName);
 	string GetText(string stringId);
 	void GetTextToMatchCollider(string stringId, TextMesh mesh);
-	void GetTextToMatchColliderNoXML(string stringId, TextMesh mesh);
+	void GetTextToMatchColliderNoXML(string plainText, TextMesh mesh);
 }

@@ -248,11 +248,11 @@ public class TextManager : IMultilanguage
 			}			
 	}
 	
-	public void GetTextToMatchColliderNoXML(string stringId , TextMesh mesh)
+	public void GetTextToMatchColliderNoXML(string plainText , TextMesh mesh)
 	{
 		string _result = string.Empty;
 		string _tempString = string.Empty;
-		string text = stringId;	
+		string text = plainText;	
 		string[] textWords = text.Split(new char[]{' '});
 		
 		mesh.text = text;
