@@ -51,7 +51,7 @@ private SaveManager saveManger;
 	public static bool IsLoggingIn;
 
 	GameObject logo;
-	GameObject logo1;
+	GameObject publisherLogo;
 	public GUIStyle style;
 
 	private string time;
@@ -455,14 +455,14 @@ private SaveManager saveManger;
 	
 	void ShowPublisherLogo()
 	{
-		logo1 = Instantiate(GameObject.Find("Logo").GetComponent<LogoHolder>().troopersLogo) as GameObject;
+		publisherLogo = Instantiate(GameObject.Find("Logo").GetComponent<LogoHolder>().troopersLogo) as GameObject;
 		Invoke("ShowDeveloperLogo",3f);
 		
 	}
 	
 	void ShowDeveloperLogo()
 	{
-		Destroy(logo1);
+		Destroy(publisherLogo);
 		Debug.Log("show developer logo");
 		logo = Instantiate(GameObject.Find("Logo").GetComponent<LogoHolder>().logo) as GameObject;
 		LogoManager.onLogoAnimationComplete += LogoAnimationIsComplete;
@@ -561,7 +561,7 @@ private SaveManager saveManger;
 
 		Destroy(GameObject.Find("Logo"));
 		logo = null;
-		logo1 = null;
+		publisherLogo = null;
 	}
 	
 	private void LanguageSetIsDone(LanguageMessages error)
