@@ -429,11 +429,11 @@ private SaveManager saveManger;
 		}
 	}
 
-	void Error(String obj)
+	void Error(String error)
 	{
 		IsLoggingIn = false;
 		gameStatus.isLoggedXbox = false;
-		Debug.Log("ERROR IN SIGN IN GAME MANAGER-> "+obj);
+		Debug.Log("ERROR IN SIGN IN GAME MANAGER-> "+error);
 	}
 
 
