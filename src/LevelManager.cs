@@ -172,14 +172,14 @@ public class LevelManager : Singleton<LevelManager>, ILevelController {
 		carManager.onApplyDamage += CalculateDamage;
 	}
 	
-	private void GoOnParking(bool enabledArrow){
+	private void GoOnParking(bool arrowHidden){
 		
 		if(!parkingAnimationState){
 			parkingAnimation = checkParking.parkingPosition [checkParking.currentNrParking].transform.FindChild("Marcaj_Parcare_Sageata").gameObject;
 			parkingAnimationState = true;
 		}
 		
-		if(enabledArrow == false){
+		if(arrowHidden == false){
 			checkParking.enabled =false;
 			if(parkingAnimation != null){
 				parkingAnimation.SetActive(true);
